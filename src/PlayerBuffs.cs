@@ -67,10 +67,10 @@ public class PlayerBuffs : MonoBehaviour
 			// Reset rather than carried over, so a long frame's overshoot is dropped.
 			buffCountDown = 5f;
 
-			// Order matters: SpeedUpdate always zeroes movementCount, so ArmorUpdate sees zero
-			// only if no speed buff is held.
-			SpeedUpdate ();
+			// Order matters: SpeedUpdate always zeroes movementCount, so ArmorUpdate runs first
+			// to see whether the window was still.
 			ArmorUpdate ();
+			SpeedUpdate ();
 			ShootUpdate ();
 		}
 	}
