@@ -30,8 +30,8 @@ public class GameController : MonoBehaviour
         // Restart the game when R is pressed
         if (Input.GetKeyDown(KeyCode.R))
         {
-            // Reloads the scene at index 0 in the build settings.
-            Application.LoadLevel(0);
+            // Reloads the scene that is playing.
+            Application.LoadLevel(Application.loadedLevel);
         }
     }
 

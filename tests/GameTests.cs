@@ -66,9 +66,10 @@ public class GameTests
     public void RRestarts()
     {
         Load(1);
+        Host.Run(1, KeyCode.D);
         Host.Run(0.02f, KeyCode.R);
-        Assert.Equal(0, Application.loadedLevel);
-        Assert.NotNull(Find("Play"));
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Equal(-10, Player.transform.position.x);
     }
 
     [Fact]
