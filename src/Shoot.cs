@@ -12,7 +12,7 @@ public class Shoot : MonoBehaviour
 			// Player shots fly right, enemy shots left, both at the same speed.
 			movement = new Vector2 (1, 0);
 		} else {
-			movement = new Vector3 (-1, 0, 0);
+			movement = new Vector2 (-1, 0);
 		}
 	}
 	
