@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PlayButton : MonoBehaviour
 {
-    public PlayButton()
-    {
-        
-    }
     public void OnClick()
     {
 		// Loads the scene at build index 1, so the game scene must sit at that index in the build
